@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class AppleStoreKit : MonoBehaviour {
+	protected void Start () {
+		Destroy(gameObject);
+	}
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class Deactivated : MonoBehaviour
+{
+
+    public Deactivated()
+    {
+    }
+    protected void Awake()
+    {
+        useGUILayout = false;
+        gameObject.SetActiveRecursively(false);
+        Destroy(this);
+    }
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class DemoContainer : MonoBehaviour 
+{
+
+    public DemoContainer()
+    {
+    }
+    protected void Start()
+    {
+        if (!ProductInfo.Instance.isAd)
+        {
+	        Destroy(gameObject);
+        }
+    }
+}
