@@ -2,6 +2,7 @@ using UnityEngine;
 
 public class KeepRotation : MonoBehaviour 
 {
+	Quaternion rotation;
 
     public KeepRotation()
     {
@@ -9,10 +10,11 @@ public class KeepRotation : MonoBehaviour
 	protected void Start() 
 	{
 		useGUILayout = false;
+		rotation = transform.rotation;
 	}
 	
 	protected void Update() 
 	{
-	
+		transform.rotation = rotation;
 	}
 }
