@@ -38,6 +38,7 @@ static class Play {
 		Controller.anyKeyPressed = false;
 		Effects.NeedUpdate();
 		FacebookBinding.logout();
+		typeof(OpenFeintController).GetField("facade", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
 	}
 
 	/// <summary>
@@ -67,12 +68,14 @@ static class Play {
 	}
 
 	/// <summary>
-	/// The main menu after the first run's questions, in buttons mode.
+	/// The main menu after the first run's questions, answered with buttons and no Facebook.
 	/// </summary>
 	public static string Menu(params string[] commands) {
-		PlayerPrefs.SetInt("choiseControl", 1);
-		PlayerPrefs.SetInt("Buttons", 1);
-		PlayerPrefs.SetInt("facebook", -1);
+		if (PlayerPrefs.GetInt("choiseControl") == 0) {
+			PlayerPrefs.SetInt("choiseControl", 1);
+			PlayerPrefs.SetInt("Buttons", 1);
+			PlayerPrefs.SetInt("facebook", -1);
+		}
 		return Run("MainMenu", new[] { "wait 0.5" }.Concat(commands).ToArray());
 	}
 
