@@ -21,7 +21,7 @@ public class Bike : MonoBehaviour {
 
 	protected void FixedUpdate() {
 		grounded = false;
-		foreach (RaycastHit hit in Physics.RaycastAll(transform.position, -Vector3.up, wheelRadius * 2.5f)) {
+		foreach (RaycastHit hit in Physics.RaycastAll(rearWheel.transform.position, -Vector3.up, wheelRadius + 0.05f)) {
 			if (!hit.collider.isTrigger && !hit.collider.rigidbody) grounded = true;
 		}
 		// The track runs along z.

@@ -71,11 +71,11 @@ namespace UnityEngine {
 		public Component GetComponent(Type type) { return components.FirstOrDefault(type.IsInstanceOfType); }
 		public T[] GetComponentsInChildren<T>() where T : Component { return Player.Tree(this, false).SelectMany(g => g.components).OfType<T>().ToArray(); }
 
+		/// <summary>Sets the whole hierarchy, then sends its messages.</summary>
 		public void SetActiveRecursively(bool state) {
-			foreach (var g in Player.Tree(this, true).ToList()) {
-				g.active = state;
-				if (state) Player.Activate(g); else Player.Deactivate(g);
-			}
+			var tree = Player.Tree(this, true).ToList();
+			foreach (var g in tree) g.active = state;
+			foreach (var g in tree) if (state) Player.Activate(g); else Player.Deactivate(g);
 		}
 
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) {

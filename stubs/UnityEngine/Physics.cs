@@ -112,8 +112,11 @@ namespace UnityEngine {
 		/// messages of the boxes that begin to overlap.</summary>
 		internal static void Step() {
 			var all = colliders();
+			// Impacts are of the speeds before the ground stops the bodies.
+			var speeds = new Dictionary<Rigidbody, Vector3>();
 			foreach (var body in Player.FindAll<Rigidbody>().Where(b => b.top == b)) {
 				body.Step(Time.fixedDeltaTime);
+				speeds[body] = body.velocity;
 				var own = all.Where(c => !c.isTrigger && c.rigidbody && c.rigidbody.top == body).ToList();
 				float up = 0;
 				foreach (var c in own)
@@ -139,7 +142,10 @@ namespace UnityEngine {
 						enter(a, "OnTriggerEnter", b);
 						enter(b, "OnTriggerEnter", a);
 					} else {
-						var speed = (ra ? ra.top.velocity : Vector3.zero) - (rb ? rb.top.velocity : Vector3.zero);
+						Vector3 va, vb;
+						if (!ra || !speeds.TryGetValue(ra.top, out va)) va = ra ? ra.top.velocity : Vector3.zero;
+						if (!rb || !speeds.TryGetValue(rb.top, out vb)) vb = rb ? rb.top.velocity : Vector3.zero;
+						var speed = va - vb;
 						enter(a, "OnCollisionEnter", contact(a, b, speed));
 						enter(b, "OnCollisionEnter", contact(b, a, -speed));
 					}

@@ -80,7 +80,6 @@ namespace UnityEngine {
 			nextLevel = null;
 			quit = false;
 			Time.timeScale = 1;
-			Time.time = Time.realtimeSinceStartup = fixedTime = 0;
 			Input.acceleration = Vector3.zero;
 			Input.pads.Clear();
 			Input.padUsed = false;
