@@ -68,8 +68,24 @@ public class GuiGame : MonoBehaviour {
 		}
 	}
 	
+	/// <summary>
+	/// Takes the screen with a flash, and asks whether to post it to Facebook.
+	/// </summary>
 	protected IEnumerator screenshort() {
-		yield break;
+		canScreenshort = false;
+		yield return new WaitForEndOfFrame();
+		tex = new Texture2D(Screen.width, Screen.height);
+		tex.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0);
+		tex.Apply();
+		Instantiate(flashSource);
+		Effects.PlayClipAtPoint(flashClip, Vector3.zero);
+		ImageQuestion.Find().Quest(Strings.Get("Post this screenshot to Facebook?"), tex, res => {
+			UIPanelManager.instance.MoveBack();
+			if (res) {
+				FacebookBinding.postImage(tex, string.Format("{0} {1}", Strings.Get("Level"), App.CurrentLevelIndex + 1));
+			}
+			canScreenshort = true;
+		});
 	}
 
 	protected void Update() {

@@ -9,6 +9,11 @@ public static partial class Game {
 		loader.bar = Obj("Bar", go).AddComponent<UIProgressBar>();
 		loader.text = Label(go, "Text", "");
 		loader.message = Label(go, "Message", "Check your internet connection");
+		Obj("AndroidInApp").AddComponent<AndroidInApp>();
+		Obj("AndroidAdMob").AddComponent<AndroidAdMob>();
+		Obj("Facebook").AddComponent<Facebook>();
+		Obj("FullScreenAd").AddComponent<FullScreenAd>();
+		Obj("AppleStoreKit").AddComponent<AppleStoreKit>();
 	}
 
 	static void MainMenu() {
@@ -47,6 +52,8 @@ public static partial class Game {
 		Own<EscapeQuit>(main, "Quit", "Quit", 0, -1.5f);
 		Own<FullGameButtonMainMenu>(main, "FullGame", "Full game", 2, -2);
 		Own<FaceBookButton>(main, "Facebook", "Facebook", -2, -2);
+		Label(main, "Banner", "Advertisement", 2, 2.2f).gameObject.AddComponent<DemoContainer>();
+		Label(main, "FullVersion", "Full version", -2, 2.2f).gameObject.AddComponent<NotBillingObject>();
 
 		UIPanel packages = Panel(manager, "Packages");
 		PackagesController packagesController = packages.gameObject.AddComponent<PackagesController>();
@@ -138,8 +145,14 @@ public static partial class Game {
 		gui.textSource = Prefab<SpriteText>("Notification");
 	}
 
-	static UIPanel Panel(UIPanelManager manager, string name) {
-		return Obj(name, manager).AddComponent<UIPanel>();
+	/// <summary>
+	/// A panel with its texts translated, and keys to move over its controls on an Xperia Play.
+	/// </summary>
+	static UIPanel Panel(UIPanelManager manager, string name, bool keys = true) {
+		UIPanel panel = Obj(name, manager).AddComponent<UIPanel>();
+		panel.gameObject.AddComponent<Localized>();
+		if (keys) panel.gameObject.AddComponent<XPPanel>().selectClip = Clip("select");
+		return panel;
 	}
 
 	static SpriteText Label(Object parent, string name, string text, float x = 0, float y = 0) {

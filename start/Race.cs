@@ -4,7 +4,7 @@ using UnityEngine;
 
 public static partial class Game {
 	static void RaceGui(Gui gui, UIPanelManager manager) {
-		UIPanel game = Panel(manager, "Game");
+		UIPanel game = Panel(manager, "Game", false);
 		GuiGame guiGame = game.gameObject.AddComponent<GuiGame>();
 		guiGame.panel = game;
 		guiGame.timeText = Obj("Time", game, 0, 2).AddComponent<TextMesh>();
@@ -178,7 +178,7 @@ public static partial class Game {
 
 	static GameObject Flash() {
 		GameObject go = Obj("Flash");
-		Image(go);
+		Image(go, "flash");
 		go.AddComponent<Flash>();
 		return go;
 	}

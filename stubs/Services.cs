@@ -46,6 +46,7 @@ public static class FacebookBinding {
 		Console.WriteLine("[facebook] signed out");
 	}
 	public static bool isLoggedIn() { return loggedIn; }
+	public static void postImage(Texture2D image, string caption) { Console.WriteLine("[facebook] posted a " + image.width + "x" + image.height + " picture: " + caption); }
 }
 
 namespace Openfeint {

@@ -5,7 +5,7 @@ using Xunit;
 public class MenuTests {
 	[Fact]
 	public void TheLevelsDownloadAndThenTheMainMenuOpens() {
-		Play.Fresh(serverUp: true);
+		Play.Fresh();
 		string output = Play.Run("Loader", "screen", "wait 0.5");
 		Assert.Contains("[Bar] 0%\n  \"Download levels...\"", output);
 		Assert.Contains("[scene] MainMenu", output);
@@ -13,7 +13,7 @@ public class MenuTests {
 
 	[Fact]
 	public void WithTheServerDownTheDownloadErrorShowsAndEscapeQuits() {
-		Play.Fresh();
+		Play.Fresh(serverUp: false);
 		string output = Play.Run("Loader", "wait 1", "screen", "key 0.1 Escape");
 		Assert.Contains("Connection refused", Play.Screen(output));
 		Assert.DoesNotContain("MainMenu", output);
@@ -83,6 +83,7 @@ public class MenuTests {
 		string output = Play.Menu("tap Options", "wait 0.2", "tap Controls", "tap Effects", "tap Music", "tap Facebook", "wait 0.3");
 		Assert.Contains("[sound] menu music stops", output);
 		Assert.False(Effects.GetEnabled());
+		PlayerPrefs.SetInt("AdLastShow", System.DateTime.Now.DayOfYear);
 		Play.Again();
 		output = Play.Screen(Play.Menu("tap Options", "wait 0.2", "screen"));
 		Assert.Contains("[Controls] Controls: Tilt\n  [Effects] Effects: Off\n  [Music] Music: Off\n  \"Facebook\"\n  [Facebook] Facebook: On", output);

@@ -17,7 +17,7 @@ static class Play {
 	/// <summary>
 	/// A new run on a new device: no objects, no saved data, the game's static state as at start.
 	/// </summary>
-	public static void Fresh(bool serverUp = false, string language = null, string device = null) {
+	public static void Fresh(bool serverUp = true, string language = null, string device = null) {
 		Environment.SetEnvironmentVariable("PLAYER_PREFS", prefs);
 		Environment.SetEnvironmentVariable("SYSTEM_LANGUAGE", language);
 		Environment.SetEnvironmentVariable("DEVICE_MODEL", device);
@@ -74,9 +74,8 @@ static class Play {
 		if (PlayerPrefs.GetInt("choiseControl") == 0) {
 			PlayerPrefs.SetInt("choiseControl", 1);
 			PlayerPrefs.SetInt("Buttons", 1);
-			PlayerPrefs.SetInt("facebook", -1);
 		}
-		return Run("MainMenu", new[] { "wait 0.5" }.Concat(commands).ToArray());
+		return Run("Loader", new[] { "wait 0.5" }.Concat(commands).ToArray());
 	}
 
 	/// <summary>

@@ -132,6 +132,6 @@ public class RaceTests {
 		Assert.Contains("[panel] Game", Play.Run(null, "tap Continue"));
 		Assert.Equal(1, AudioListener.volume * Time.timeScale);
 		Assert.Contains("[scene] Pack1Level1", Play.Run(null, "key 0.1 Escape", "tap Restart", "wait 0.1"));
-		Assert.Contains("[scene] MainMenu", Play.Run(null, "key 0.1 Escape", "tap Exit", "wait 0.1"));
+		Assert.Contains("[admob] full-page ad\n[scene] MainMenu", Play.Run(null, "key 0.1 Escape", "tap Exit", "wait 0.1"));
 	}
 }

@@ -107,7 +107,7 @@ public class RulesTests {
 
 	[Fact]
 	public void TheHouseAdIsAskedForOnceADayAndAnAdClickedIsNotShownAgain() {
-		Play.Fresh(serverUp: true);
+		Play.Fresh();
 		AdItem shown = null;
 		Ad.Instance.Get(item => shown = item);
 		Play.Run(null, "wait 0.1");

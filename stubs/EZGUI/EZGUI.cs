@@ -71,12 +71,16 @@ public class AutoSpriteControlBase : MonoBehaviour, IShown, ITappable {
 	}
 	protected virtual void Run() { }
 
-	public bool Named(string text) { return name == text || Text == text; }
+	/// <summary>The menus hide a control by moving it a thousand units away.</summary>
+	bool offScreen { get { var p = transform.localPosition; return Math.Abs(p.x) >= 1000 || Math.Abs(p.y) >= 1000; } }
+
+	public bool Named(string text) { return !offScreen && (name == text || Text == text); }
 	public void Tap() { OnInput(new POINTER_INFO { evt = POINTER_INFO.INPUT_EVENT.TAP }); }
 
 	protected virtual string State { get { return null; } }
 	public string Shown {
 		get {
+			if (offScreen) return null;
 			var c = spriteText ? spriteText.color : color;
 			var tint = c.r == 1 && c.g == 1 && c.b == 1 ? null : c.r == 1 && c.g == 0 && c.b == 0 ? "red" : c.r == c.g && c.g == c.b ? "grey" : "tinted";
 			return "[" + name + "] " + Text + (State == null ? "" : ": " + State) + (tint == null ? "" : " (" + tint + ")") + (controlIsEnabled ? "" : " (disabled)");

@@ -56,7 +56,8 @@ namespace UnityEngine {
 		/// <summary>A named image shows on the screen.</summary>
 		public string Shown {
 			get {
-				var image = material == null ? null : material.mainTexture ? material.mainTexture.name : material.name;
+				var t = material == null ? null : material.mainTexture;
+				var image = t ? t.name ?? "a " + t.width + "x" + t.height + " picture" : material == null ? null : material.name;
 				return enabled && !string.IsNullOrEmpty(image) ? "<" + image + ">" : null;
 			}
 		}

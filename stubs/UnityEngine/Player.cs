@@ -161,9 +161,10 @@ namespace UnityEngine {
 			}
 			Time.deltaTime = delta;
 			each("Update");
+			// An invoke due while its object is inactive is dropped.
 			foreach (var i in invokes.Where(i => i.due <= Time.time).ToList()) {
 				invokes.Remove(i);
-				if (i.owner) Call(i.owner, i.method);
+				if (i.owner && i.owner.gameObject.live) Call(i.owner, i.method);
 			}
 			resume(0);
 			labels.Clear();
