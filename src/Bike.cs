@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The bike: throttle spins the rear wheel and drives the bike along the track; drag brakes.
+/// The bike: throttle spins the rear wheel and drives the bike along the track; drag brakes. While
+/// the rear wheel is on the ground, the turns counted for loops start again.
 /// </summary>
 public class Bike : MonoBehaviour {
 	public Rigidbody rearWheel;
@@ -13,10 +14,12 @@ public class Bike : MonoBehaviour {
 	public bool drag;
 	public bool grounded;
 	Rigidbody body;
+	RotationDetector rotationDetector;
 
 	protected void Start() {
 		useGUILayout = false;
 		body = rigidbody;
+		rotationDetector = GetComponent<RotationDetector>();
 	}
 
 	protected void FixedUpdate() {
@@ -24,6 +27,7 @@ public class Bike : MonoBehaviour {
 		foreach (RaycastHit hit in Physics.RaycastAll(rearWheel.transform.position, -Vector3.up, wheelRadius + 0.05f)) {
 			if (!hit.collider.isTrigger && !hit.collider.rigidbody) grounded = true;
 		}
+		if (grounded && rotationDetector) rotationDetector.Reset();
 		// The track runs along z.
 		float speed = body.velocity.z;
 		if (throttle > 0 && speed < maxSpeed) {

@@ -104,6 +104,7 @@ public static partial class Game {
 		Button(choice.panelRateUs, "RateNow", "Rate now", choice, "RateNow", 0, 0.5f);
 		Button(choice.panelRateUs, "NotNow", "Not now", choice, "DoNotRate", 0, 0);
 		Button(choice.panelRateUs, "Never", "Never", choice, "DoNotRateAgain", 0, -0.5f);
+		choice.panelRateUs.gameObject.AddComponent<EscapeBack>();
 
 		UIPanel callForAction = Panel(manager, "CallForAction");
 		callForAction.gameObject.AddComponent<CallForAction>().panel = callForAction;

@@ -63,14 +63,14 @@ public static partial class Game {
 	}
 
 	/// <summary>
-	/// The level: the track runs along z, with a drop of 8 m at z = 110 before the finish.
+	/// The level: the track runs along z, with a drop of 12 m at z = 110 before the finish.
 	/// </summary>
 	static void Level() {
 		GameObject camera = Obj("Main Camera", null, 5, 2, -4);
 		camera.tag = "MainCamera";
 		camera.AddComponent<Camera>();
 		Box(Obj("Ground", null, 0, -0.5f, 45), 10, 1, 130);
-		Box(Obj("Lower ground", null, 0, -8.5f, 180), 10, 1, 140);
+		Box(Obj("Lower ground", null, 0, -12.5f, 180), 10, 1, 140);
 
 		PointStart start = Obj("PointStart").AddComponent<PointStart>();
 		Box(start.gameObject, 10, 10, 0.5f, true);
@@ -95,7 +95,7 @@ public static partial class Game {
 		crateTrigger.target = crate;
 
 		// The barrel waits at the foot of the drop, under the bike's flight.
-		Explosive barrel = Obj("Barrel", null, 0, -7.5f, 114).AddComponent<Explosive>();
+		Explosive barrel = Obj("Barrel", null, 0, -11.5f, 114).AddComponent<Explosive>();
 		barrel.gameObject.AddComponent<Rigidbody>();
 		Box(barrel.gameObject, 0.8f, 1, 0.8f);
 		barrel.emitterSource = Prefab<ParticleEmitter>("Explosion");
@@ -104,14 +104,14 @@ public static partial class Game {
 		Box(activator.gameObject, 10, 10, 0.5f, true);
 		activator.target = barrel;
 
-		PointFinish finish = Obj("PointFinish", null, 0, -8, 200).AddComponent<PointFinish>();
+		PointFinish finish = Obj("PointFinish", null, 0, -12, 200).AddComponent<PointFinish>();
 		Box(finish.gameObject, 10, 10, 0.5f, true);
 		finish.line = Obj("Line", finish).transform;
 		finish.girlPosition = Obj("GirlPosition", finish, 3, 0, 2).transform;
-		finish.animationTrigger = Obj("AnimationTrigger", null, 0, -8, 190).AddComponent<AnimationTrigger>();
+		finish.animationTrigger = Obj("AnimationTrigger", null, 0, -12, 190).AddComponent<AnimationTrigger>();
 		Box(finish.animationTrigger.gameObject, 10, 10, 0.5f, true);
 
-		Dashboard dashboard = Obj("Dashboard", null, -3, -5, 205).AddComponent<Dashboard>();
+		Dashboard dashboard = Obj("Dashboard", null, -3, -9, 205).AddComponent<Dashboard>();
 		dashboard.construction = Image(dashboard.gameObject);
 		dashboard.timeValueText = Obj("Time", dashboard, 0, 1).AddComponent<TextMesh>();
 		dashboard.pointsValueText = Obj("Points", dashboard, 0, 0).AddComponent<TextMesh>();

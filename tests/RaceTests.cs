@@ -62,7 +62,7 @@ public class RaceTests {
 	public void TheBarrelBlowsUpWhenHitThrowingTheRiderOffAndAway() {
 		Play.Fresh();
 		Play.Race(0);
-		place(-5, 114);
+		place(-9, 114);
 		bike.rigidbody.velocity = new Vector3(0, -10, 0);
 		string output = Play.Run(null, "wait 0.3");
 		Assert.Contains("[particles] Explosion(Clone)\n[sound] explosion", output);
@@ -76,8 +76,8 @@ public class RaceTests {
 		Play.Race(0, "key 1.5 Space");
 		place(40, 60);
 		float time = Controller.sharedController.distanceTime;
-		Play.Run(null, "key 1.6 LeftArrow");
-		Assert.Equal(time + 1.6f - 2, Controller.sharedController.distanceTime, 2);
+		Play.Run(null, "key 1.8 LeftArrow");
+		Assert.Equal(time + 1.8f - 2, Controller.sharedController.distanceTime, 2);
 		Assert.Contains("[sound] hit", Play.Run(null, "wait 2.5"));
 	}
 
@@ -94,7 +94,7 @@ public class RaceTests {
 	public void CrossingTheFinishKeepsTheResultReportsTheScoreAndNextLoadsTheNextLevel() {
 		Play.Fresh();
 		Play.Race(1, "key 1.5 Space");
-		place(-7.4f, 185);
+		place(-11.4f, 185);
 		string output = Play.Run(null, "key 3 Space");
 		Assert.Contains("[animation] Girl(Clone) start", output);
 		Assert.Contains("[panel] Finish\n[analytics] page /Level2/FinishMenu", output);
