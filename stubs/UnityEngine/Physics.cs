@@ -117,9 +117,8 @@ namespace UnityEngine {
 			foreach (var body in Player.FindAll<Rigidbody>().Where(b => b.top == b)) {
 				body.Step(Time.fixedDeltaTime);
 				speeds[body] = body.velocity;
-				var own = all.Where(c => !c.isTrigger && c.rigidbody && c.rigidbody.top == body).ToList();
 				float up = 0;
-				foreach (var c in own)
+				foreach (var c in all.Where(c => !c.isTrigger && c.rigidbody && c.rigidbody.top == body))
 					foreach (var ground in all.Where(g => !g.isTrigger && !g.rigidbody && overlap(c, g, 0)))
 						up = Math.Max(up, ground.max.y - c.min.y);
 				if (up > 0) {
@@ -142,15 +141,19 @@ namespace UnityEngine {
 						enter(a, "OnTriggerEnter", b);
 						enter(b, "OnTriggerEnter", a);
 					} else {
-						Vector3 va, vb;
-						if (!ra || !speeds.TryGetValue(ra.top, out va)) va = ra ? ra.top.velocity : Vector3.zero;
-						if (!rb || !speeds.TryGetValue(rb.top, out vb)) vb = rb ? rb.top.velocity : Vector3.zero;
-						var speed = va - vb;
+						var speed = velocity(ra, speeds) - velocity(rb, speeds);
 						enter(a, "OnCollisionEnter", contact(a, b, speed));
 						enter(b, "OnCollisionEnter", contact(b, a, -speed));
 					}
 				}
 			touching = now;
+		}
+
+		/// <summary>The speed of the body that moves this one (a body let go in this step has none
+		/// kept).</summary>
+		static Vector3 velocity(Rigidbody body, Dictionary<Rigidbody, Vector3> speeds) {
+			Vector3 v;
+			return !body ? Vector3.zero : speeds.TryGetValue(body.top, out v) ? v : body.top.velocity;
 		}
 
 		/// <summary>To the collider's object, its body's and the body's top body's.</summary>

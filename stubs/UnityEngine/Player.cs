@@ -173,7 +173,6 @@ namespace UnityEngine {
 			Input.down.Clear();
 			foreach (var o in doomed.ToList()) Destroy(o, true);
 			doomed.Clear();
-			if (Input.touch != null) Input.touch.deltaPosition = Vector2.zero;
 		}
 
 		static void load() {
