@@ -20,8 +20,6 @@ namespace UnityEngine {
 		public static bool operator ==(Object a, Object b) { return ReferenceEquals(a, b) || !alive(a) && !alive(b); }
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 		public static implicit operator bool(Object o) { return alive(o); }
-		public override bool Equals(object o) { return base.Equals(o); }
-		public override int GetHashCode() { return base.GetHashCode(); }
 		public override string ToString() { return name; }
 
 		public static Object Instantiate(Object original) { return Player.Instantiate(original, null, Quaternion.identity); }
@@ -118,7 +116,7 @@ namespace UnityEngine {
 		public void SendMessageUpwards(string methodName, SendMessageOptions options) { gameObject.SendMessageUpwards(methodName, null, options); }
 	}
 
-	public class Transform : Component, IEnumerable {
+	public class Transform : Component {
 		public Vector3 localPosition;
 		public Quaternion localRotation = Quaternion.identity;
 		public Vector3 localScale = Vector3.one;
@@ -160,7 +158,6 @@ namespace UnityEngine {
 			Vector3 s = lossyScale, l = Quaternion.Inverse(rotation) * (point - position);
 			return new Vector3(l.x / s.x, l.y / s.y, l.z / s.z);
 		}
-		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 	}
 
 	public class Behaviour : Component {

@@ -23,7 +23,7 @@ namespace UnityEngine {
 	}
 
 	public class Rigidbody : Component {
-		public float mass = 1, drag, angularDrag = 0.05f;
+		public float mass = 1, angularDrag = 0.05f;
 		public bool useGravity = true;
 		public Vector3 velocity, angularVelocity, inertiaTensor = Vector3.one;
 		Vector3 force, torque;
@@ -48,7 +48,6 @@ namespace UnityEngine {
 			var i = inertiaTensor;
 			velocity += ((useGravity ? Physics.gravity : Vector3.zero) + force / mass) * dt;
 			angularVelocity += new Vector3(torque.x / i.x, torque.y / i.y, torque.z / i.z) * dt;
-			velocity *= 1 - drag * dt;
 			angularVelocity *= 1 - angularDrag * dt;
 			force = torque = Vector3.zero;
 			transform.position += velocity * dt;
@@ -81,7 +80,7 @@ namespace UnityEngine {
 
 	public struct ContactPoint {
 		public Vector3 point, normal;
-		public Collider thisCollider, otherCollider;
+		public Collider thisCollider;
 	}
 
 	public class Collision {
@@ -176,7 +175,7 @@ namespace UnityEngine {
 			var point = (self.min + self.max + other.min + other.max) / 4;
 			return new Collision {
 				gameObject = other.gameObject, impactForceSum = Vector3.Project(speed, normal),
-				contacts = new[] { new ContactPoint { point = point, normal = normal, thisCollider = self, otherCollider = other } }
+				contacts = new[] { new ContactPoint { point = point, normal = normal, thisCollider = self } }
 			};
 		}
 
