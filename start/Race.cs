@@ -10,6 +10,7 @@ public static partial class Game {
 		guiGame.timeText = Obj("Time", game, 0, 2).AddComponent<TextMesh>();
 		guiGame.buttonsUI = Controls(game, "ButtonsUI", true);
 		guiGame.accelerationUI = Controls(game, "TiltUI", false);
+		guiGame.ui = guiGame.buttonsUI;
 		guiGame.flashSource = Prefab<Flash>("Flash");
 		guiGame.flashClip = Clip("camera flash");
 		guiGame.screenshortButton = Button(game, "Screenshot", "Screenshot", guiGame, "Screenshort", 3, 2);

@@ -46,7 +46,10 @@ public static class FacebookBinding {
 		Console.WriteLine("[facebook] signed out");
 	}
 	public static bool isLoggedIn() { return loggedIn; }
-	public static void postImage(Texture2D image, string caption) { Console.WriteLine("[facebook] posted a " + image.width + "x" + image.height + " picture: " + caption); }
+	public static void postImage(Texture2D image, string caption) {
+		if (loggedIn) Console.WriteLine("[facebook] posted a " + image.width + "x" + image.height + " picture: " + caption);
+		else Console.WriteLine("[facebook] nothing posted: not signed in");
+	}
 }
 
 namespace Openfeint {

@@ -27,10 +27,11 @@ public class ServicesTests {
 		Play.Fresh();
 		Play.Race(2);
 		Controller.sharedController.FinishDistance();
-		string output = Play.Run(null, "wait 0.1", "tap Next", "wait 0.2", "screen", "tap Yes");
+		string output = Play.Run(null, "wait 0.1", "tap Next", "wait 0.2", "screen", "tap Yes", "tap OK", "screen");
 		Assert.Contains("[scene] MainMenu", output);
 		Assert.Contains("\"Do you want to buy this levels pack?\"", output);
 		Assert.Contains("[billing] purchase com.example.trialgame.pack1: not paid", output);
+		Assert.StartsWith("[screen]\n  panel MainMenu\n", Play.Screen(output));
 	}
 
 	[Fact]

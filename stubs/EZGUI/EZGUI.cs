@@ -16,7 +16,8 @@ public class UIPanelBase : MonoBehaviour {
 public class UIPanel : UIPanelBase {
 }
 
-/// <summary>Shows one panel of those under it at a time, and remembers the ones before.</summary>
+/// <summary>Shows one panel of those under it at a time, and remembers the ones before: bringing in
+/// one of those moves back to it.</summary>
 public class UIPanelManager : MonoBehaviour, IShown {
 	public static UIPanelManager instance;
 	UIPanelBase current;
@@ -32,10 +33,9 @@ public class UIPanelManager : MonoBehaviour, IShown {
 	public void BringIn(string panelName) { BringIn(panels.First(p => p.name == panelName)); }
 	public void BringIn(UIPanelBase panel) {
 		if (panel == current) return;
-		if (current) {
-			history.Push(current);
-			current.gameObject.SetActiveRecursively(false);
-		}
+		if (current) current.gameObject.SetActiveRecursively(false);
+		if (history.Contains(panel)) while (history.Pop() != panel) { }
+		else if (current) history.Push(current);
 		show(panel);
 	}
 	public void BringInImmediate(string panelName) { BringIn(panelName); }

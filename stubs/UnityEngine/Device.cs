@@ -45,7 +45,14 @@ namespace UnityEngine {
 	public static class Screen {
 		public static int width = 800, height = 480, sleepTimeout;
 		public static float dpi = 240;
-		public static ScreenOrientation orientation = ScreenOrientation.LandscapeLeft;
+		static ScreenOrientation turned = ScreenOrientation.LandscapeLeft;
+		public static ScreenOrientation orientation {
+			get { return turned; }
+			set {
+				if (value != turned) Console.WriteLine("[orientation] " + value);
+				turned = value;
+			}
+		}
 
 		/// <summary>The screen command: what every active object shows, then the GUI labels.</summary>
 		internal static void Print() {
@@ -158,10 +165,16 @@ namespace UnityEngine {
 		public static void LogException(Exception e) { Console.Error.WriteLine("Exception: " + e); }
 	}
 
-	/// <summary>No Java here: every call answers an empty object, and fields read 0.</summary>
+	/// <summary>No Java here: every call answers an empty object, and fields read 0, but for the
+	/// configuration of an Xperia Play (R800, Z1i): a d-pad, slid open once a pad key was used.</summary>
 	public class AndroidJavaObject : IDisposable {
 		public T Call<T>(string method, params object[] args) { return answer<T>(); }
-		public T Get<T>(string field) { return answer<T>(); }
+		public T Get<T>(string field) {
+			bool xperiaPlay = SystemInfo.deviceModel.Contains("R800") || SystemInfo.deviceModel.Contains("Z1i");
+			if (xperiaPlay && field == "navigation") return (T) (object) 2;
+			if (xperiaPlay && field == "navigationHidden") return (T) (object) (Input.padUsed ? 1 : 2);
+			return answer<T>();
+		}
 		public T GetStatic<T>(string field) { return answer<T>(); }
 		static T answer<T>() { return typeof(T) == typeof(AndroidJavaObject) ? (T) (object) new AndroidJavaObject() : default(T); }
 		public void Dispose() { }

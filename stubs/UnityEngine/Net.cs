@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's WWW: a real GET (file:// URLs read the file), its host replaced
-// by the WWW_HOST setting when set, and finished before the next frame so that runs repeat.
+// by the WWW_HOST setting when set, finished with its results shown from the next frame on, so that
+// runs repeat.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -14,9 +15,10 @@ namespace UnityEngine {
 
 	public class WWW : YieldInstruction {
 		static HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
-		static List<Task> pending = new List<Task>();
+		static List<WWW> pending = new List<WWW>();
 		readonly string url;
 		readonly Task<byte[]> download;
+		bool finished;
 
 		public WWW(string url) {
 			this.url = url;
@@ -24,7 +26,7 @@ namespace UnityEngine {
 			var host = Environment.GetEnvironmentVariable("WWW_HOST");
 			if (uri.Scheme == "http" && !string.IsNullOrEmpty(host)) uri = new Uri("http://" + host + uri.PathAndQuery);
 			download = uri.IsFile ? Task.Run(() => File.ReadAllBytes(uri.LocalPath)) : get(uri);
-			pending.Add(download);
+			pending.Add(this);
 		}
 		static async Task<byte[]> get(Uri uri) {
 			using (var response = await client.GetAsync(uri)) {
@@ -33,17 +35,20 @@ namespace UnityEngine {
 			}
 		}
 
-		/// <summary>Waits for every download begun in the last frame.</summary>
+		/// <summary>Waits for every download begun in the last frame, and shows its results from now on.</summary>
 		internal static void Finish() {
-			foreach (var t in pending) ((IAsyncResult) t).AsyncWaitHandle.WaitOne();
+			foreach (var w in pending) {
+				((IAsyncResult) w.download).AsyncWaitHandle.WaitOne();
+				w.finished = true;
+			}
 			pending.Clear();
 		}
 
 		public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }
 
-		public bool isDone { get { return download.IsCompleted; } }
+		public bool isDone { get { return finished; } }
 		public float progress { get { return isDone ? 1 : 0; } }
-		public string error { get { return download.IsFaulted ? download.Exception.InnerException.Message : null; } }
+		public string error { get { return finished && download.IsFaulted ? download.Exception.InnerException.Message : null; } }
 		public byte[] bytes { get { return isDone && error == null ? download.Result : new byte[0]; } }
 		public string text { get { return Encoding.UTF8.GetString(bytes); } }
 		public Texture2D texture { get { return new Texture2D(0, 0) { name = url }; } }
