@@ -71,14 +71,15 @@ public class RaceTests {
 	}
 
 	[Fact]
-	public void ALoopInTheAirTakesTwoSecondsOffTheTimeAndTheLandingIsHeard() {
+	public void ALoopInTheAirTakesTwoSecondsOffTheTimeAndTheLandingIsHeardAndSetsTheBikeOnTheGround() {
 		Play.Fresh();
 		Play.Race(0, "key 1.5 Space");
 		place(40, 60);
 		float time = Controller.sharedController.distanceTime;
-		Play.Run(null, "key 1.8 LeftArrow");
+		Play.Run(null, "key 1.8 RightArrow");
 		Assert.Equal(time + 1.8f - 2, Controller.sharedController.distanceTime, 2);
 		Assert.Contains("[sound] hit", Play.Run(null, "wait 2.5"));
+		Assert.True(bike.grounded);
 	}
 
 	[Fact]

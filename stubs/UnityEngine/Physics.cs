@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's physics, plain: bodies under gravity and forces, colliders seen
 // as world axis-aligned boxes, trigger and collision messages when boxes begin to overlap, bodies
-// pushed up out of the ground, and rays. No joints, no friction, no rotation from contacts.
+// pushed up out of the ground (lying level there when right side up and not turned), and rays.
+// No joints, no friction, no other rotation from contacts.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -116,11 +117,21 @@ namespace UnityEngine {
 			foreach (var body in Player.FindAll<Rigidbody>().Where(b => b.top == b)) {
 				body.Step(Time.fixedDeltaTime);
 				speeds[body] = body.velocity;
-				float up = 0;
-				foreach (var c in all.Where(c => !c.isTrigger && c.rigidbody && c.rigidbody.top == body))
+				var own = all.Where(c => !c.isTrigger && c.rigidbody && c.rigidbody.top == body).ToList();
+				float up = 0, top = 0;
+				foreach (var c in own)
 					foreach (var ground in all.Where(g => !g.isTrigger && !g.rigidbody && overlap(c, g, 0)))
-						up = Math.Max(up, ground.max.y - c.min.y);
+						if (ground.max.y - c.min.y > up) {
+							up = ground.max.y - c.min.y;
+							top = ground.max.y;
+						}
 				if (up > 0) {
+					// Right side up and not turned, it lies level on the ground, as wheels set a bike.
+					var forward = body.transform.forward;
+					if (body.angularVelocity == Vector3.zero && body.transform.up.y > 0) {
+						body.transform.rotation = Quaternion.LookRotation(new Vector3(forward.x, 0, forward.z));
+						up = top - own.Min(c => c.min.y);
+					}
 					body.transform.position += new Vector3(0, up, 0);
 					if (body.velocity.y < 0) body.velocity = new Vector3(body.velocity.x, 0, body.velocity.z);
 				}
