@@ -210,22 +210,18 @@ public static partial class Game {
 	}
 
 	static GameObject PackageButton() {
-		UIButton button = Button(null, "PackageButton", "", null, "OnPressed");
-		PackageButton script = button.gameObject.AddComponent<PackageButton>();
-		button.scriptWithMethodToInvoke = script;
-		script.lockObject = Label(button, "Lock", "locked").gameObject;
-		return button.gameObject;
+		PackageButton script = Own<PackageButton>(null, "PackageButton", "", 0, 0, "OnPressed");
+		script.lockObject = Label(script, "Lock", "locked").gameObject;
+		return script.gameObject;
 	}
 
 	static GameObject LevelButton() {
-		UIButton button = Button(null, "LevelButton", "", null, "OnPressed");
-		LevelButton script = button.gameObject.AddComponent<LevelButton>();
-		button.scriptWithMethodToInvoke = script;
-		script.lockObject = Label(button, "Lock", "locked").gameObject;
+		LevelButton script = Own<LevelButton>(null, "LevelButton", "", 0, 0, "OnPressed");
+		script.lockObject = Label(script, "Lock", "locked").gameObject;
 		script.takenMaterial = new Material { name = "star" };
 		script.untakenMaterial = new Material { name = "no star" };
 		script.stars = new Renderer[3];
-		for (int i = 0; i < 3; i++) script.stars[i] = Image(Obj("Star", button, i * 10 - 10, -15));
-		return button.gameObject;
+		for (int i = 0; i < 3; i++) script.stars[i] = Image(Obj("Star", script, i * 10 - 10, -15));
+		return script.gameObject;
 	}
 }

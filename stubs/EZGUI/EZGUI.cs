@@ -41,9 +41,7 @@ public class UIPanelManager : MonoBehaviour, IShown {
 	public void BringInImmediate(string panelName) { BringIn(panelName); }
 	public void BringInImmediate(UIPanelBase panel) { BringIn(panel); }
 	public void MoveBack() {
-		if (history.Count == 0) return;
-		current.gameObject.SetActiveRecursively(false);
-		show(history.Pop());
+		if (history.Count > 0) BringIn(history.Peek());
 	}
 	void show(UIPanelBase panel) {
 		current = panel;

@@ -136,11 +136,10 @@ namespace UnityEngine {
 					if (body.velocity.y < 0) body.velocity = new Vector3(body.velocity.x, 0, body.velocity.z);
 				}
 			}
-			var list = colliders();
 			var now = new HashSet<Tuple<object, object>>();
-			for (int i = 0; i < list.Count; i++)
-				for (int j = i + 1; j < list.Count; j++) {
-					Collider a = list[i], b = list[j];
+			for (int i = 0; i < all.Count; i++)
+				for (int j = i + 1; j < all.Count; j++) {
+					Collider a = all[i], b = all[j];
 					Rigidbody ra = a.rigidbody, rb = b.rigidbody;
 					if (!ra && !rb || ra && rb && ra.top == rb.top || !overlap(a, b, margin)) continue;
 					if (b.isTrigger && !a.isTrigger) { var s = a; a = b; b = s; var r = ra; ra = rb; rb = r; }

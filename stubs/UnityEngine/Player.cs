@@ -277,7 +277,7 @@ namespace UnityEngine {
 			} else if (c) {
 				var b = c as MonoBehaviour;
 				if (b && b.enabled && b.awoken && c.gameObject.live) Call(b, "OnDisable");
-				foreach (var k in coroutines) if (ReferenceEquals(k.owner, c)) k.done = true;
+				if (b) StopCoroutines(b, null);
 				c.gameObject.components.Remove(c);
 			}
 			o.destroyed = true;
