@@ -199,7 +199,7 @@ public class Bezier : MonoBehaviour
 
     public void Clean()
     {
-        float segment = (points[points.Length - 1].z - points[0].z) / points.Length;
+        float segment = (points[points.Length - 1].z - points[0].z) / (points.Length - 1);
 
         for (int i = 1; i < points.Length; i++)
         {

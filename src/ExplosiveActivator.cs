@@ -7,12 +7,15 @@ public class ExplosiveActivator : MonoBehaviour
 	public Explosive target;
 	public float sleepTimer=5.0f;
     /// <summary>
-    /// Any entering collider starts the countdown; after sleepTimer seconds the target explodes.
+    /// Any entering collider starts the countdown; after sleepTimer seconds the target explodes, if it
+    /// has not already.
     /// </summary>
     protected IEnumerator OnTriggerEnter(Collider coll)
 	{
 		yield return new WaitForSeconds(sleepTimer);
-		target.Explode();
+		if (target) {
+			target.Explode();
+		}
 		Destroy(gameObject);
 	}
 }

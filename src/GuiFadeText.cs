@@ -26,6 +26,7 @@ public class GuiFadeText : MonoBehaviour {
 			yield return new WaitForEndOfFrame();
 		}
 
+		Destroy(m);
 		Destroy(gameObject);
 	}
 

@@ -126,10 +126,10 @@ public class GuiGame : MonoBehaviour {
 		if ((SystemInfo.deviceModel.Contains("R800") || SystemInfo.deviceModel.Contains("Z1i"))) {
 			AndroidJavaObject config = null;
 
-			using (AndroidJavaClass player = new AndroidJavaClass("com.unity3d.player.UnityPlayer")) {
-				AndroidJavaObject activity = player.GetStatic<AndroidJavaObject>("currentActivity");
-				config = activity.Call<AndroidJavaObject>("getResources")
-					.Call<AndroidJavaObject>("getConfiguration");
+			using (AndroidJavaClass player = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+			using (AndroidJavaObject activity = player.GetStatic<AndroidJavaObject>("currentActivity"))
+			using (AndroidJavaObject resources = activity.Call<AndroidJavaObject>("getResources")) {
+				config = resources.Call<AndroidJavaObject>("getConfiguration");
 			}
 			
 			int navCapabilities = config.Get<int>("navigation");

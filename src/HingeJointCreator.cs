@@ -32,9 +32,8 @@ public class HingeJointCreator : MonoBehaviour
 		joint.connectedBody = connectedBody;
 		joint.axis = axis;
 		joint.anchor = anchor;
-		// Low twist 20 and high twist -20 are set as given.
-		joint.lowTwistLimit = new SoftJointLimit{limit = 20};
-		joint.highTwistLimit = new SoftJointLimit{limit = -20};
+		joint.lowTwistLimit = new SoftJointLimit{limit = -20};
+		joint.highTwistLimit = new SoftJointLimit{limit = 20};
 		joint.swing1Limit = new SoftJointLimit{limit = 45};
 		joint.swing2Limit = new SoftJointLimit{limit = 45};
 	}

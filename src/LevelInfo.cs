@@ -39,10 +39,10 @@ public class LevelInfo {
 		    PlayerPrefs.SetInt(openFeintID + "Points", points);
 		}
 		// Bonus totals update when the level's bonus count is not lower than the stored one,
-		// independent of the time check.
+		// independent of the time check; the taken count keeps the most taken.
 		if (bonusCount >= BonusCount) {
             PlayerPrefs.SetInt(openFeintID + "BonusCount", bonusCount);
-            PlayerPrefs.SetInt(openFeintID + "TakedBonusCount", takedBonusCount);
+            PlayerPrefs.SetInt(openFeintID + "TakedBonusCount", Mathf.Max(takedBonusCount, TakedBonusCount));
 		}
         PlayerPrefs.Save();
 	}

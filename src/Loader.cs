@@ -32,6 +32,9 @@ public class Loader : MonoBehaviour {
 	
 		text.Text = "Download levels...";
 		yield return download;
+		if (download.error != null) {
+			yield break;
+		}
 		text.Text = "Done!";
 
 		((Component) message).gameObject.SetActiveRecursively(false);

@@ -14,7 +14,7 @@ public class RotationDetector : MonoBehaviour
 	{
 		useGUILayout = false;
 		_transform = transform;
-		reset = _transform.rotation;
+		prev = reset = _transform.rotation;
 	}
 
 	protected void Update ()

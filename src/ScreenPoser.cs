@@ -22,10 +22,8 @@ public class ScreenPoser : MonoBehaviour {
 		// tabbletScale, denser ones newPhonesScale.
 		if (SystemInfo.deviceModel.Contains("iPad") || Screen.width >= 1024) {
 			if (Screen.dpi < 220) {
-				_transform.localScale *= tabbletScale;
 				position += tabbletOffset;
 			} else {
-				_transform.localScale *= newPhonesScale;
 				position += tabbletOffset;
 			}
 		}

@@ -35,8 +35,8 @@ public class XPPanel : MonoBehaviour
 	
 	protected void OnButtonChanged()
 	{
-		// Focus is dropped so the rebuilt list starts from its first item.
-		current=null;
+		// Focus is dropped, and its control tinted, so the rebuilt list starts from its first item.
+		selectButton(null);
 		focusNext(compareTransformXY);
 	}
 	

@@ -12,10 +12,11 @@ public class MenuTests {
 	}
 
 	[Fact]
-	public void WithTheServerDownTheDownloadErrorShowsAndEscapeQuits() {
+	public void WithTheServerDownTheDownloadErrorAndThenTheConnectionMessageShowAndEscapeQuits() {
 		Play.Fresh(serverUp: false);
-		string output = Play.Run("Loader", "wait 1", "screen", "key 0.1 Escape");
+		string output = Play.Run("Loader", "wait 6", "screen", "key 0.1 Escape");
 		Assert.Contains("Connection refused", Play.Screen(output));
+		Assert.Contains("\"Check your internet connection\"", Play.Screen(output));
 		Assert.DoesNotContain("MainMenu", output);
 		Assert.Contains("[quit]", output);
 	}

@@ -13,6 +13,8 @@ public class RulesTests {
 		Assert.Equal(Tuple.Create(30f, 100, 3, 2), Tuple.Create(level.Time, level.Points, level.BonusCount, level.TakedBonusCount));
 		level.Pass(20, 150, 2, 0);
 		Assert.Equal(Tuple.Create(20f, 150, 3, 2), Tuple.Create(level.Time, level.Points, level.BonusCount, level.TakedBonusCount));
+		level.Pass(50, 50, 3, 1);
+		Assert.Equal(2, level.TakedBonusCount);
 		level.Clear();
 		Assert.False(level.Passed);
 	}
@@ -145,6 +147,6 @@ public class RulesTests {
 		Assert.Equal(curve.points[3], points[points.Length - 1]);
 		for (int i = 2; i < points.Length - 1; i++) Assert.Equal(0.6f, points[i].z - points[i - 1].z, 3);
 		curve.Clean();
-		Assert.Equal(new Vector3(0, 0, 0.75f), curve.points[1]);
+		Assert.Equal(new Vector3(0, 0, 1), curve.points[1]);
 	}
 }
