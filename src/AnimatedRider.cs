@@ -33,7 +33,7 @@ public class AnimatedRider : MonoBehaviour
 
             print("start animation " + state.name);
             animation.Play(state.name);
-            yield return new WaitForSeconds(state.length * 1.0f);
+            yield return new WaitForSeconds(state.length);
         }
     }
 }

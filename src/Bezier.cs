@@ -29,11 +29,9 @@ public class Bezier : MonoBehaviour
 		{
 			result.Add(Evaluate(i, 0));
 			
-			float s = 0;
 			float lenght = 0;
 			for (float t = 0.05f; t < 0.95f; t += 0.05f)
 			{
-				Vector3 v1 = Evaluate(i, t - 0.05f);
 				Vector3 v2 = Evaluate(i, t);
 				Vector3 v3 = Evaluate(i, t + 0.05f);
 				
@@ -58,11 +56,8 @@ public class Bezier : MonoBehaviour
         float lenght = 10000;
         for (int i = 0; i * 3 < points.Length - 3; i++)
         {
-            float s = 0;
-
             for (float t = 0.05f; t < 0.95f; t += 0.05f)
             {
-                Vector3 v1 = Evaluate(i, t - 0.05f);
                 Vector3 v2 = Evaluate(i, t);
                 Vector3 v3 = Evaluate(i, t + 0.05f);
 

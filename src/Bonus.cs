@@ -46,7 +46,6 @@ public class Bonus : MonoBehaviour
 	
 	IEnumerator animaete()
 	{
-		var trans=this.transform;
 		while(true)
 		{
 			// Bobs 0.3 units around the start position, with one cycle about every 3.1 seconds,

@@ -109,8 +109,7 @@ public class Controller : MonoBehaviour {
 	    }
 	    // Tilt mode ignores the arrow keys; buttons mode maps them to full left or right tilt.
 	    if (!UserPrefs.Buttons) {
-			Vector3 dir = Vector3.zero;
-			dir = Input.acceleration;
+			Vector3 dir = Input.acceleration;
 			if(Screen.orientation == ScreenOrientation.LandscapeRight) {
 				dir.y = -dir.y;
 			}

@@ -26,7 +26,7 @@ public class ControllerFail : MonoBehaviour {
         App.numberOfDeathInLevel + "");
 		Time.timeScale = 1;
 		Music.PlayMusic(music);
-		Effects.PlayClipAtPoint(crowd[UnityEngine.Random.Range(0, crowd.Length)], target.transform.position);
+		Effects.PlayClipAtPoint(crowd[UnityEngine.Random.Range(0, crowd.Length)], target.position);
 		// With no checkpoint saved, restart-from-checkpoint has nothing to restore, so its button
 		// is hidden.
 		if (Controller.checkpointInfo == null) restartButton.gameObject.SetActiveRecursively(false);

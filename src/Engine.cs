@@ -82,9 +82,7 @@ public class Engine : MonoBehaviour
 	
 	IEnumerator checkGear() {
 		float currentVelocity = 0;
-		int currentGear = -1;
 		float avs = 0;
-		float pitch = 1.0f;
 		while (true) {
 			float angularVelocity = wheel.angularVelocity.magnitude;
             currentVelocity = Mathf.SmoothDamp(currentVelocity, angularVelocity, ref avs, 0.2f);

@@ -18,7 +18,7 @@ public class Flash : MonoBehaviour
 	{
 		Transform t = Camera.main.transform;
 		_transform.parent = t;
-		_transform.position = t.TransformPoint(Vector3.forward * 1);
+		_transform.position = t.TransformPoint(Vector3.forward);
 		_transform.rotation = Quaternion.LookRotation(t.position - _transform.position);
 		StartCoroutine(flash());
 	}

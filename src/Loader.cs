@@ -20,9 +20,9 @@ public class Loader : MonoBehaviour {
 	}
 
 	IEnumerator showMessage() {
-		((Component) message).gameObject.SetActiveRecursively(false);
+		message.gameObject.SetActiveRecursively(false);
 		yield return new WaitForSeconds(5);
-		((Component) message).gameObject.SetActiveRecursively(true);
+		message.gameObject.SetActiveRecursively(true);
 	}
 
 	IEnumerator loadAssets(string url) {
@@ -37,7 +37,7 @@ public class Loader : MonoBehaviour {
 		}
 		text.Text = "Done!";
 
-		((Component) message).gameObject.SetActiveRecursively(false);
+		message.gameObject.SetActiveRecursively(false);
 		StopCoroutine("showMessage");
 
 		var bundle = download.assetBundle;

@@ -82,7 +82,6 @@ public class PackagesController : MonoBehaviour
 	{
 		
 		print ("Package button pressed "+button.packageIndex);
-		var panelManager = ComponentHelper.GetParentComponent<UIPanelManager>(this);
 		App.CurrentPackageIndex=button.packageIndex;
 		
 		UIPanelManager.instance.BringIn("Levels");

@@ -24,7 +24,7 @@ public class PointFinish : MonoBehaviour
 	
 	void positionLine()
 	{
-		var pos=line.transform.position;
+		var pos=line.position;
 		// Casts down from 30 units above. Each solid hit overwrites the previous one, so the last
 		// non-trigger hit returned decides the line's position.
 		pos.y+=30;

@@ -20,9 +20,8 @@ public class RotationDetector : MonoBehaviour
 	protected void Update ()
 	{
 		Quaternion current = _transform.rotation;
-		// Quaternion.Angle is unsigned, so angle only grows with any rotation; prev is read before
-		// the inline assignment replaces it.
-		angle +=  Quaternion.Angle (prev, prev = current);
+		// Quaternion.Angle is unsigned, so angle only grows with any rotation.
+		angle += Quaternion.Angle (prev, current);
 		prev = current;
 		if (angle > 360f) {
 			loop ();
