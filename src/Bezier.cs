@@ -29,17 +29,17 @@ public class Bezier : MonoBehaviour
 		{
 			result.Add(Evaluate(i, 0));
 			
-			float lenght = 0;
+			float length = 0;
 			for (float t = 0.05f; t < 0.95f; t += 0.05f)
 			{
 				Vector3 v2 = Evaluate(i, t);
 				Vector3 v3 = Evaluate(i, t + 0.05f);
 				
-				lenght += v3.z - v2.z;
-				if (lenght > minSegment)
+				length += v3.z - v2.z;
+				if (length > minSegment)
 				{	
 					result.Add(v3);	
-					lenght = 0;
+					length = 0;
 				}
 			}
 			
@@ -53,7 +53,7 @@ public class Bezier : MonoBehaviour
     {
         List<Vector3> result = new List<Vector3>();
 
-        float lenght = 10000;
+        float length = 10000;
         for (int i = 0; i * 3 < points.Length - 3; i++)
         {
             for (float t = 0.05f; t < 0.95f; t += 0.05f)
@@ -61,11 +61,11 @@ public class Bezier : MonoBehaviour
                 Vector3 v2 = Evaluate(i, t);
                 Vector3 v3 = Evaluate(i, t + 0.05f);
 
-                lenght += v3.z - v2.z;
-                if (lenght > minSegment)
+                length += v3.z - v2.z;
+                if (length > minSegment)
                 {
                     result.Add(v3);
-                    lenght = 0;
+                    length = 0;
                 }
             }
         }
@@ -82,20 +82,20 @@ public class Bezier : MonoBehaviour
             result.Add(Evaluate(i, 0));
 
             float s = 0;
-            float lenght = 0;
+            float length = 0;
             for (float t = 0.05f; t < 0.95f; t += 0.05f)
             {
                 Vector3 v1 = Evaluate(i, t - 0.05f);
                 Vector3 v2 = Evaluate(i, t);
                 Vector3 v3 = Evaluate(i, t + 0.05f);
 
-                lenght += (v3 - v2).magnitude;
+                length += (v3 - v2).magnitude;
                 s += 180 - Vector3.Angle(v1 - v2, v3 - v2);
-                if (s > 5 && lenght > minSegment || s > 10)
+                if (s > 5 && length > minSegment || s > 10)
                 {
                     result.Add(v3);
                     s = 0;
-                    lenght = 0;
+                    length = 0;
                 }
             }
 
@@ -117,21 +117,21 @@ public class Bezier : MonoBehaviour
 			result.Add((Evaluate(i, 0.05f) - Evaluate(i, 0)).normalized);
 			
 			float s = 0;
-			float lenght = 0;
+			float length = 0;
 			for (float t = 0.05f; t < 0.95f; t += 0.05f)
 			{
 				Vector3 v1 = Evaluate(i, t - 0.05f);
 				Vector3 v2 = Evaluate(i, t);
 				Vector3 v3 = Evaluate(i, t + 0.05f);
 				
-                lenght += (v3 - v2).magnitude;
+                length += (v3 - v2).magnitude;
 				s += 180 - Vector3.Angle(v1 - v2, v3-v2);
-				if (s > 5 && lenght > minSegment || s > 10)
+				if (s > 5 && length > minSegment || s > 10)
 				{	
 					result.Add(v3);	
 					result.Add((v3 - v2).normalized);
 					s = 0;
-					lenght = 0;
+					length = 0;
 				}
 			}
 			
@@ -151,20 +151,20 @@ public class Bezier : MonoBehaviour
             result.Add(Evaluate(i, 0));
 
             float s = 0;
-            float lenght = 0;
+            float length = 0;
             for (float t = 0.05f; t < 0.95f; t += 0.05f)
             {
                 Vector3 v1 = Evaluate(i, t - 0.05f);
                 Vector3 v2 = Evaluate(i, t);
                 Vector3 v3 = Evaluate(i, t + 0.05f);
 
-                lenght += (v3 - v2).magnitude;
+                length += (v3 - v2).magnitude;
                 s += 180 - Vector3.Angle(v1 - v2, v3 - v2);
-                if (s > 5 && lenght > minSegment || s > 10)
+                if (s > 5 && length > minSegment || s > 10)
                 {
                     result.Add(v3);
                     s = 0;
-                    lenght = 0;
+                    length = 0;
                 }
             }
 

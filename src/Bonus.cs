@@ -36,7 +36,7 @@ public class Bonus : MonoBehaviour
 	/// </summary>
 	protected void OnBecameVisible()
 	{
-		StartCoroutine(animaete());
+		StartCoroutine(animate());
 	}
 	
 	protected void OnBecameInvisible()
@@ -44,7 +44,7 @@ public class Bonus : MonoBehaviour
 		StopAllCoroutines();
 	}
 	
-	IEnumerator animaete()
+	IEnumerator animate()
 	{
 		while(true)
 		{

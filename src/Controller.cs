@@ -317,10 +317,10 @@ public class Controller : MonoBehaviour {
 			// Starts frozen and eases time back up in real time, since scaled time is stopped;
 			// overshooting 1.1 ends the loop.
 			Time.timeScale = 0;
-			float prevTime2 = Time.realtimeSinceStartup;
+			float prevTime = Time.realtimeSinceStartup;
 			while(Time.timeScale < 1) {
-				Time.timeScale = Mathf.Lerp(Time.timeScale, 1.1f, Time.realtimeSinceStartup-prevTime2);
-				prevTime2 = Time.realtimeSinceStartup;
+				Time.timeScale = Mathf.Lerp(Time.timeScale, 1.1f, Time.realtimeSinceStartup-prevTime);
+				prevTime = Time.realtimeSinceStartup;
 				yield return new WaitForEndOfFrame();
 			}
 			Time.timeScale = 1;
